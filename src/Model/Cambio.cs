@@ -2,7 +2,7 @@ using System;
 using System.Net;
 using System.Globalization;
 using System.ComponentModel;
-using TheCube.Mobile.Utility;
+using PriroFen.Mobile.Utility;
 
 namespace Converter.Model {
     /// <summary>

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using TheCube.Mobile.Utility;
+using PriroFen.Mobile.Utility;
 using Converter.Static;
 using Converter.Model;
 using Converter.Res;
