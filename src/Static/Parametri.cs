@@ -147,7 +147,7 @@ namespace Converter.Static
             {
                 using (IsolatedStorageFile isoStore = IsolatedStorageFile.GetUserStoreForApplication())
                 {
-                    using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream(DirName + @"\" + FileName, System.IO.FileMode.OpenOrCreate, isoStore))
+                    using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream(Path.Combine(DirName, FileName), System.IO.FileMode.OpenOrCreate, isoStore))
                     {
                         if (fileStream.Length > 0)
                         {

@@ -80,7 +80,7 @@ namespace System.Windows
         {
             lock (aperto)
             {
-                Console.WriteLine("MessageBox: " + caption + " " + messageBoxText);
+                Console.WriteLine("MessageBox: " + (caption + " " + messageBoxText).Trim());
                 if (button == MessageBoxButton.OK)
                     return MessageBoxResult.OK;
 
