@@ -14,6 +14,7 @@ namespace Converter
         public MainPage()
         {
             InitializeComponent();
+            DataContext = new Convertitore();
         }
     }
 }

@@ -6,6 +6,8 @@ namespace PriroFen.Mobile.Control
 {
     public class CubeListPicker : FrameworkElement
     {
+        public object Header { get; set; }
+        public string DisplayMemberPath { get; set; }
         public IEnumerable ItemsSource { get; set; }
         public object SelectedItem { get; set; }
     }
