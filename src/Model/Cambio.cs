@@ -36,17 +36,16 @@ namespace Converter.Model {
             try {
                 double ret;
                 // The reply is split on commas after quotes are stripped; the first field is the
-                // rate and a missing second field throws and leaves the old values.
+                // rate. A missing second field or a rate that doesn't parse leaves the old values.
                 string[] x = e.Result.Replace("\"", "").Split(new char[] { ',' });
                 var simbol = x[1];
                 
-                // If parsing fails, ret is 0, so Valore becomes 0 while Aggiornamento is still set
-                // to now.
-                double.TryParse(x[0],
+                if (!double.TryParse(x[0],
                     NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite
                     | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign
                     | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands,
-                    CultureInfo.InvariantCulture, out ret);
+                    CultureInfo.InvariantCulture, out ret))
+                    return;
                 Aggiornamento = DateTime.Now;
                 Valore = ret;
             } catch (Exception) {
