@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Converter.Model;
+using Converter.Static;
+using Converter.ViewModel;
+using Xunit;
+
+namespace Converter.Tests
+{
+    public class CambiTest
+    {
+        private static Convertitore ApriMainPage()
+        {
+            return (Convertitore)Telefono.ApriMainPage(Telefono.Avvia()).DataContext;
+        }
+
+        [Fact]
+        public void ScegliendoLeValuteIlCambioArrivaDalServizioEOutputLoSegue()
+        {
+            Convertitore convertitore = ApriMainPage();
+            convertitore.Input = 10;
+            ConcurrentQueue<string> notifiche = new ConcurrentQueue<string>();
+            convertitore.PropertyChanged += (sender, e) => notifiche.Enqueue(e.PropertyName);
+
+            convertitore.To = convertitore.Valute.Single(v => v.Simbolo == "GBP");
+            Cambio cambio = convertitore.SelCambio;
+
+            Telefono.Attendi(() => notifiche.Contains("Output"));
+            Assert.Equal(0.755 / 0.86, cambio.Valore, 5);
+            Assert.Equal(10 * cambio.Valore, convertitore.Output);
+            Telefono.Attendi(() => Parametri.Cambi.Any(c => c.Simbolo == "EURGBP=X"));
+        }
+
+        [Fact]
+        public void AggiornaTuttiSalvaOgniCoppia()
+        {
+            Convertitore convertitore = ApriMainPage();
+            Assert.False(convertitore.RefreshAllCommand.CanExecute(true));
+
+            convertitore.RefreshAllCommand.Execute(convertitore.RefreshInCorso);
+
+            Telefono.Attendi(() => !convertitore.RefreshInCorso);
+            // RefreshInCorso turns false just before the pairs are saved.
+            Telefono.Attendi(() => Parametri.Cambi.Count == convertitore.Valute.Count() * convertitore.Valute.Count());
+            Assert.Equal(155.5 / 0.755, Parametri.Cambi.Single(c => c.Simbolo == "GBPJPY=X").Valore, 3);
+        }
+
+        [Fact]
+        public void UnCambioSalvatoPiuVecchioDiRefreshCambioVieneRichiesto()
+        {
+            App app = Telefono.Avvia();
+            Parametri.Cambi = new List<Cambio> { new Cambio { Simbolo = "EURUSD=X", Valore = 5, Aggiornamento = DateTime.Now.AddHours(-3) } };
+            Convertitore convertitore = (Convertitore)Telefono.ApriMainPage(app).DataContext;
+
+            Cambio cambio = convertitore.SelCambio;
+
+            Telefono.Attendi(() => cambio.Valore != 5);
+            Assert.Equal(1 / 0.86, cambio.Valore, 5);
+        }
+
+        [Fact]
+        public void UnaRispostaNonNumericaLasciaIlCambioDiPrima()
+        {
+            App app = Telefono.Avvia();
+            DateTime aggiornamento = DateTime.Now.AddHours(-3);
+            Parametri.Cambi = new List<Cambio> { new Cambio { Simbolo = "EURXYZ=X", Valore = 5, Aggiornamento = aggiornamento } };
+            Convertitore convertitore = (Convertitore)Telefono.ApriMainPage(app).DataContext;
+            convertitore.To = new Valuta { Simbolo = "XYZ", Descrizione = "Unknown (XYZ)" };
+
+            Cambio cambio = convertitore.SelCambio;
+
+            // The reply is N/A: wait for it, then give its handler time to show a change.
+            Telefono.Attendi(() => Telefono.Uscita.Contains("EURXYZ=X"));
+            Assert.False(SpinWait.SpinUntil(() => cambio.Valore != 5 || cambio.Aggiornamento != aggiornamento, TimeSpan.FromSeconds(1)));
+        }
+
+        [Fact]
+        public void LAppVecchiaVieneAvvisataEIlRifiutoDellUtenteLaBlocca()
+        {
+            App app = Telefono.Avvia("cancel\ncancel\n");
+            Telefono.Servizi.UltimaVersione = new Version(9, 0);
+            Convertitore convertitore = (Convertitore)Telefono.ApriMainPage(app).DataContext;
+
+            Telefono.Lancia(app);
+
+            Telefono.Attendi(() => Telefono.Uscita.Contains("MessageBox: Version 9.0 is out"));
+            Assert.True(Parametri.ApplicationLocked);
+            Assert.False(convertitore.DigitCommand.CanExecute("1"));
+            StatoApplicazione stato = new StatoApplicazione();
+            Assert.False(stato.NavigateCommand.CanExecute(stato.UrlSetting));
+        }
+    }
+}
