@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Interop;
 using System.Windows.Navigation;
 using Microsoft.Phone;
@@ -137,13 +136,13 @@ namespace System.Windows.Controls
             if (!System.IO.File.Exists(file))
             {
                 if (NavigationFailed != null)
-                    NavigationFailed(this, new NavigationFailedEventArgs(source, new FileNotFoundException(file)));
+                    NavigationFailed(this, new NavigationFailedEventArgs());
                 return false;
             }
 
             Content = Xaml.Create(file);
             if (Navigated != null)
-                Navigated(this, new NavigationEventArgs(Content, source));
+                Navigated(this, new NavigationEventArgs(Content));
             return true;
         }
     }
@@ -153,26 +152,16 @@ namespace System.Windows.Navigation
 {
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(object content, Uri uri)
+        public NavigationEventArgs(object content)
         {
             Content = content;
-            Uri = uri;
         }
 
         public object Content { get; private set; }
-        public Uri Uri { get; private set; }
     }
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public NavigationFailedEventArgs(Uri uri, Exception exception)
-        {
-            Uri = uri;
-            Exception = exception;
-        }
-
-        public Uri Uri { get; private set; }
-        public Exception Exception { get; private set; }
     }
 }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Converter.Model;
@@ -12,15 +11,10 @@ namespace Converter.Tests
 {
     public class CambiTest
     {
-        private static Convertitore ApriMainPage()
-        {
-            return (Convertitore)Telefono.ApriMainPage(Telefono.Avvia()).DataContext;
-        }
-
         [Fact]
         public void ScegliendoLeValuteIlCambioArrivaDalServizioEOutputLoSegue()
         {
-            Convertitore convertitore = ApriMainPage();
+            Convertitore convertitore = Telefono.ApriConvertitore();
             convertitore.Input = 10;
             ConcurrentQueue<string> notifiche = new ConcurrentQueue<string>();
             convertitore.PropertyChanged += (sender, e) => notifiche.Enqueue(e.PropertyName);
@@ -37,7 +31,7 @@ namespace Converter.Tests
         [Fact]
         public void AggiornaTuttiSalvaOgniCoppia()
         {
-            Convertitore convertitore = ApriMainPage();
+            Convertitore convertitore = Telefono.ApriConvertitore();
             Assert.False(convertitore.RefreshAllCommand.CanExecute(true));
 
             convertitore.RefreshAllCommand.Execute(convertitore.RefreshInCorso);
@@ -51,9 +45,7 @@ namespace Converter.Tests
         [Fact]
         public void UnCambioSalvatoPiuVecchioDiRefreshCambioVieneRichiesto()
         {
-            App app = Telefono.Avvia();
-            Parametri.Cambi = new List<Cambio> { new Cambio { Simbolo = "EURUSD=X", Valore = 5, Aggiornamento = DateTime.Now.AddHours(-3) } };
-            Convertitore convertitore = (Convertitore)Telefono.ApriMainPage(app).DataContext;
+            Convertitore convertitore = Telefono.ApriConvertitore(new Cambio { Simbolo = "EURUSD=X", Valore = 5, Aggiornamento = DateTime.Now.AddHours(-3) });
 
             Cambio cambio = convertitore.SelCambio;
 
@@ -64,10 +56,8 @@ namespace Converter.Tests
         [Fact]
         public void UnaRispostaNonNumericaLasciaIlCambioDiPrima()
         {
-            App app = Telefono.Avvia();
             DateTime aggiornamento = DateTime.Now.AddHours(-3);
-            Parametri.Cambi = new List<Cambio> { new Cambio { Simbolo = "EURXYZ=X", Valore = 5, Aggiornamento = aggiornamento } };
-            Convertitore convertitore = (Convertitore)Telefono.ApriMainPage(app).DataContext;
+            Convertitore convertitore = Telefono.ApriConvertitore(new Cambio { Simbolo = "EURXYZ=X", Valore = 5, Aggiornamento = aggiornamento });
             convertitore.To = new Valuta { Simbolo = "XYZ", Descrizione = "Unknown (XYZ)" };
 
             Cambio cambio = convertitore.SelCambio;

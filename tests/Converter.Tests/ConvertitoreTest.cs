@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Converter.Model;
@@ -12,20 +11,10 @@ namespace Converter.Tests
 {
     public class ConvertitoreTest
     {
-        /// <summary>
-        /// The converter that RootFrame's first page binds, with a fresh EUR to USD rate of 2 in the store.
-        /// </summary>
-        private static Convertitore ApriConCambio()
-        {
-            App app = Telefono.Avvia();
-            Parametri.Cambi = new List<Cambio> { new Cambio { Simbolo = "EURUSD=X", Valore = 2, Aggiornamento = DateTime.Now } };
-            return (Convertitore)Telefono.ApriMainPage(app).DataContext;
-        }
-
         [Fact]
         public void LeValuteVengonoDaValuteXml()
         {
-            Convertitore convertitore = (Convertitore)Telefono.ApriMainPage(Telefono.Avvia()).DataContext;
+            Convertitore convertitore = Telefono.ApriConvertitore();
 
             Assert.Equal(10, convertitore.Valute.Count());
             Assert.Equal("Euro (EUR)", convertitore.Valute.Single(v => v.Simbolo == "EUR").Descrizione);
@@ -34,7 +23,7 @@ namespace Converter.Tests
         [Fact]
         public void IlTastierinoComponeInputEOutputSegueIlCambio()
         {
-            Convertitore convertitore = ApriConCambio();
+            Convertitore convertitore = Telefono.ApriConvertitore(new Cambio { Simbolo = "EURUSD=X", Valore = 2, Aggiornamento = DateTime.Now });
 
             foreach (string tasto in new[] { "1", "2", ".", "5", ".", "3" })
                 convertitore.DigitCommand.Execute(tasto);
@@ -53,7 +42,7 @@ namespace Converter.Tests
         [Fact]
         public void InvertiScambiaFromETo()
         {
-            Convertitore convertitore = ApriConCambio();
+            Convertitore convertitore = Telefono.ApriConvertitore();
 
             convertitore.InvertiCommand.Execute(null);
 
@@ -77,7 +66,7 @@ namespace Converter.Tests
         [Fact]
         public void LinguaLeggeLeStringheDalResx()
         {
-            Assert.Equal("Converter", new StatoApplicazione().Lingua.GetType().GetProperty("AppName").GetValue(null));
+            Assert.Equal("Converter", Local.AppName);
             foreach (PropertyInfo stringa in typeof(Local).GetProperties(BindingFlags.Public | BindingFlags.Static).Where(p => p.PropertyType == typeof(string)))
                 Assert.False(string.IsNullOrEmpty((string)stringa.GetValue(null)), stringa.Name);
         }

@@ -3,7 +3,9 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Threading;
+using Converter.Model;
 using Converter.Static;
+using Converter.ViewModel;
 using Microsoft.Phone.Shell;
 using WebServices;
 using Xunit;
@@ -65,6 +67,16 @@ namespace Converter.Tests
                 int rifiuto = testo.IndexOf("MessageBox: This device");
                 return testo.Contains("update.aspx") && rifiuto >= 0 && testo.IndexOf("Marketplace", rifiuto) > 0;
             });
+        }
+
+        /// <summary>
+        /// The converter that the first page binds, in a new App whose store holds the rates given.
+        /// </summary>
+        internal static Convertitore ApriConvertitore(params Cambio[] cambi)
+        {
+            App app = Avvia();
+            Parametri.Cambi = cambi.ToList();
+            return (Convertitore)ApriMainPage(app).DataContext;
         }
 
         internal static MainPage ApriMainPage(App app)
