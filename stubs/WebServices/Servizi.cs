@@ -27,7 +27,7 @@ namespace WebServices
         public Servizi(int porta, Version ultimaVersione)
         {
             UltimaVersione = ultimaVersione;
-            unitaPerDollaro = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "UnitsPerDollar.csv"))
+            unitaPerDollaro = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "UnitsPerDollar.csv")).Skip(1)
                 .Select(riga => riga.Split(','))
                 .ToDictionary(celle => celle[0], celle => double.Parse(celle[1], CultureInfo.InvariantCulture));
             listener = new TcpListener(IPAddress.Loopback, porta);
