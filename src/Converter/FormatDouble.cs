@@ -19,8 +19,10 @@ namespace Converter.Converter
             {
                 String res = ((Double)value).ToString();
 
-                if (res.Length > numChar)
-                    res = res.Substring(0, numChar);
+                // Taglia solo le cifre decimali: la parte intera o l'esponente che non ci stanno restano interi.
+                int separatore = res.IndexOfAny(new char[] { ',', '.' });
+                if (res.Length > numChar && separatore >= 0 && !res.Contains("E"))
+                    res = res.Substring(0, Math.Max(numChar, separatore));
 
                 if (res.EndsWith(",")||res.EndsWith("."))
                     res = res.Substring(0, res.Length - 1);
