@@ -123,9 +123,10 @@ namespace Converter.ViewModel
                     {
                         //Se non esiste, ne crea uno nuovo e chiede al server il cambio aggiornato
                         _SelCambio = new Cambio(From.Simbolo + To.Simbolo + "=X");
-
-                        _SelCambio.PropertyChanged+=new PropertyChangedEventHandler(_SelCambio_PropertyChanged);
                     }
+
+                    _SelCambio.PropertyChanged-=new PropertyChangedEventHandler(_SelCambio_PropertyChanged);
+                    _SelCambio.PropertyChanged+=new PropertyChangedEventHandler(_SelCambio_PropertyChanged);
                 }
 
                 //Se non è stato aggiornato da un tempo superiore a quello definito, chiede al server il cambio aggiornato
@@ -272,7 +273,8 @@ namespace Converter.ViewModel
                         {
                             C = new Cambio(r.Celle[0]);
                             Double ValCambio;
-                            Double.TryParse(r.Celle[1], NumberStyles.Number, CultureInfo.InvariantCulture, out ValCambio);
+                            if (!Double.TryParse(r.Celle[1], NumberStyles.Number, CultureInfo.InvariantCulture, out ValCambio))
+                                continue;
                             C.Valore = ValCambio;
                             C.Aggiornamento = DateTime.Now;
 
@@ -281,7 +283,8 @@ namespace Converter.ViewModel
                         else
                         {
                             Double ValCambio;
-                            Double.TryParse(r.Celle[1], NumberStyles.Number, CultureInfo.InvariantCulture, out ValCambio);
+                            if (!Double.TryParse(r.Celle[1], NumberStyles.Number, CultureInfo.InvariantCulture, out ValCambio))
+                                continue;
                             C.Valore = ValCambio;
                             C.Aggiornamento = DateTime.Now;
                         }

@@ -46,11 +46,14 @@ namespace Converter.Tests
         public void UnCambioSalvatoPiuVecchioDiRefreshCambioVieneRichiesto()
         {
             Convertitore convertitore = Telefono.ApriConvertitore(new Cambio { Simbolo = "EURUSD=X", Valore = 5, Aggiornamento = DateTime.Now.AddHours(-3) });
+            ConcurrentQueue<string> notifiche = new ConcurrentQueue<string>();
+            convertitore.PropertyChanged += (sender, e) => notifiche.Enqueue(e.PropertyName);
 
             Cambio cambio = convertitore.SelCambio;
 
-            Telefono.Attendi(() => cambio.Valore != 5);
+            Telefono.Attendi(() => notifiche.Contains("Output"));
             Assert.Equal(1 / 0.86, cambio.Valore, 5);
+            Telefono.Attendi(() => Parametri.Cambi.Any(c => c.Simbolo == "EURUSD=X" && c.Valore == cambio.Valore));
         }
 
         [Fact]
