@@ -31,7 +31,7 @@ namespace Converter.ViewModel {
         #region NavigateCommand
 
         private void intNavigateCommand(string s) {
-            ((Frame)Parametri.RootVisual).Navigate(new Uri(s, UriKind.Relative));
+            Parametri.RootVisual.Navigate(new Uri(s, UriKind.Relative));
         }
         /// <summary>
         /// A null target or a locked application disables navigation.
