@@ -255,7 +255,6 @@ namespace Converter.ViewModel
             wClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler(wClient_DownloadStringCompleted);
             wClient.DownloadStringAsync(
                         "http://download.finance.yahoo.com/d/quotes.csv?s=" + urlQuotes + "&f=sl1&e=.csv", i);
-            urlQuotes = "";
         }
 
         void wClient_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
