@@ -37,10 +37,10 @@ namespace Converter.Model {
                 double ret;
                 // The reply is split on commas after quotes are stripped; the first field is the
                 // rate. A missing second field or a rate that doesn't parse leaves the old values.
-                string[] x = e.Result.Replace("\"", "").Split(new char[] { ',' });
-                var simbol = x[1];
+                string[] campi = e.Result.Replace("\"", "").Split(new char[] { ',' });
+                var nome = campi[1];
                 
-                if (!double.TryParse(x[0],
+                if (!double.TryParse(campi[0],
                     NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite
                     | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign
                     | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands,
